@@ -28,6 +28,10 @@ public class DIOTests
         Assert.Equal("PCIWDG Sample", form.Text);
         Assert.Equal(cardName, Find(form, "labelCardName").Text);
         Assert.Equal(watchdog, Find(form, "textBoxWatchdog").Text);
+        // Test programs the card only when it is the watchdog card.
+        Click(form, "btnPerformIO");
+        Assert.Equal(cards == WatchdogCard, TimerRuns());
+        form.Close();
     }
 
     [Fact]
@@ -71,5 +75,18 @@ public class DIOTests
         DIO.Form1 form = new DIO.Form1();
         Assert.True(RunAndClick(form, "btnPerformIO", "btnExit"), "Exit Program did not close the window");
         Assert.False(TimerRuns());
+    }
+
+    [Fact]
+    public void ClosingTheWindowDuringTheTestStopsTheTimerAndTheWatchdog()
+    {
+        DIO.Form1 form = Open<DIO.Form1>(WatchdogCard);
+        Click(form, "btnPerformIO");
+        Pump(0.2);
+        form.Close();
+        // Counter 1 is no longer reloaded, so an armed watchdog would time out within 0.6 s.
+        System.Threading.Thread.Sleep(700);
+        Assert.False(TimerRuns());
+        Assert.Equal(1, AIOWDMNet.AIOWDM.RelInPortB(0, 4));
     }
 }

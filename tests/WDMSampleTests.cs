@@ -8,9 +8,9 @@ public class WDMSampleTests
 {
     [Theory]
     [InlineData(WatchdogCard, "PCI-WDG-CSM", "This sample provides special functions for watchdog cards")]
-    [InlineData("1234,PCI-DIO-24,DC00,0", "No Valid Card Found", "There is a non WDG card present.")]
-    [InlineData(";", "No Card Found", "No info for this card.")]
-    [InlineData(null, "No Card Found", "No info for this card.")]
+    [InlineData("1234,PCI-DIO-24,DC00,0", "No Valid Card Found", "No valid card was found!")]
+    [InlineData(";", "No Card Found", "No cards were found!")]
+    [InlineData(null, "No Card Found", "No cards were found!")]
     public void StartScansForTheCard(string cards, string cardLabel, string message)
     {
         WDMSample.Form1 form = null;
@@ -47,7 +47,7 @@ public class WDMSampleTests
         WDMSample.Form1 form = Open<WDMSample.Form1>(WatchdogCard);
         Control message = Find(form, "textBoxMessage");
         string told = Told(() => Click(form, "btnTestWDGTiming"));
-        Assert.Contains("WDGSetTimeout(0, 2000, 2.08333)", told);
+        Assert.Contains("WDGSetTimeout(0, 2, 2.08333)", told);
         Assert.Contains("WDGStart(0)", told);
         PumpUntil(() => message.Text.Contains("Watchdog timed out."), 15);
         string pets = "";

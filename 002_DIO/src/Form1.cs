@@ -124,6 +124,7 @@ namespace DIO
                         CardData.DeviceID = DeviceId;            // The TCardData structure will be used to operate on the card
                         CardData.Base = Addr;
                         CardFound = true;
+                        RunFlag = true;                            // the sample may run on this card
                         break;
                 }
             }
@@ -138,8 +139,7 @@ namespace DIO
                 this.textBoxStatus.Text += "You may consider rebooting your system.";
                 RunFlag = false;                      // tell the sample that a card could not be found
             }
-            // RunFlag starts false and nothing shown sets it to true, so this block runs only if
-            // RunFlag was set elsewhere.
+            // RunFlag is true only when the first card is a PCI-WDG-CSM.
             if (RunFlag != false)           // if the card is valid...
             {
                 Offset = 0;                   // relative port access starts at the card's base address
@@ -233,7 +233,7 @@ namespace DIO
                 myTimer.Stop();
                 btnPerformIO.Text = "Test";
             }
-            else
+            else if (RunFlag)   // Test programs the card only when the scan found a watchdog card
             {
                 // The card is programmed before the timer is enabled, so the first tick finds the
                 // counters already set up.
@@ -246,6 +246,14 @@ namespace DIO
                 myTimer.Enabled = true;
                 btnPerformIO.Text = "Abort";
             }
+        }
+        private void Form1_FormClosing(object sender, FormClosingEventArgs e)
+        {
+            // Closing from the title bar aborts a running test, as Exit Program does, so the
+            // watchdog cannot time out after the program ends, and the static timer drops this form.
+            if (myTimer.Enabled)
+                btnPerformIO_Click(sender, e);
+            myTimer.Tick -= new EventHandler(TimerEventProcessor);
         }
         private void btnExit_Click(object sender, EventArgs e)
         {
@@ -423,6 +431,7 @@ namespace DIO
             this.Name = "Form1";
             this.Text = "PCIWDG Sample";
             this.Load += new EventHandler(this.Form1_Load);
+            this.FormClosing += new FormClosingEventHandler(this.Form1_FormClosing);
             this.ResumeLayout(false);
             this.PerformLayout();
         }

@@ -148,16 +148,18 @@ namespace AIOWDMNet
             return Success;
         }
 
-        public static double WDGSetTimeout(int card, double milliseconds, double clockMHz)
+        /// <summary>Takes the shortest and longest timeout in seconds; the stand-in uses the shortest.</summary>
+        public static double WDGSetTimeout(int card, double shortestSeconds, double longestSeconds)
         {
-            Card c = Told("WDGSetTimeout", card, milliseconds, clockMHz);
+            Card c = Told("WDGSetTimeout", card, shortestSeconds, longestSeconds);
             if (c == null) return 0;
-            return c.TimeoutMs = milliseconds;
+            c.TimeoutMs = shortestSeconds * 1000;
+            return shortestSeconds;
         }
 
-        public static double WDGSetResetDuration(int card, double milliseconds, double clockMHz)
+        public static double WDGSetResetDuration(int card, double shortestSeconds, double longestSeconds)
         {
-            return Told("WDGSetResetDuration", card, milliseconds, clockMHz) == null ? 0 : milliseconds;
+            return Told("WDGSetResetDuration", card, shortestSeconds, longestSeconds) == null ? 0 : shortestSeconds;
         }
 
         public static uint WDGReadStatus(int card)

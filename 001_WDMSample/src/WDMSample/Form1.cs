@@ -205,7 +205,7 @@ namespace WDMSample
             }
 
 
-            textBoxMessage.Text = CardData.Log;
+            textBoxMessage.Text += CardData.Log;
             int end = textBoxMessage.TextLength;
             // Puts the caret at the end of the text so ScrollToCaret brings the newest line into
             // view.
@@ -296,7 +296,7 @@ namespace WDMSample
              * 2.08333 seconds maximum, sets the reset duration to 1 second
              * minimum, 2.08333 seconds maximum, and then starts the watchdog timer.
              */
-            AIOWDM.WDGSetTimeout(CardNum, 2000, 2.08333);
+            AIOWDM.WDGSetTimeout(CardNum, 2.0, 2.08333);
             AIOWDM.WDGSetResetDuration(CardNum, 1.0, 2.08333);
             AIOWDM.WDGStart(CardNum);
             textBoxMessage.Text += "\r\nWatchdog timing started...\r\n";
