@@ -158,7 +158,6 @@ namespace DIO
         {
             ushort Port;
             String LoopString;
-            uint tempref;
 
             switch (State)
             {
@@ -176,8 +175,7 @@ namespace DIO
                     CtrLoad(0x01, 0x0010);   // load counter 1 with 16 once top byte of counter 0 becomes 0
                     // Loop reaches 100 after about 100 ticks of 60 ms, roughly 6 seconds of
                     // feeding before the timeout is allowed.
-                    tempref = Loop + 1;
-                    Loop = tempref;
+                    Loop++;
                     if (Loop == 100)
                         State++;
                     // wait for 100 cycles before letting the watchdog run out.
