@@ -89,8 +89,8 @@ namespace DIO
         {
             bool CardFound = false;
             uint DeviceId, Addr;
-            uint Slot = 256;
-            ushort[] BusArray = new ushort[256];
+            uint NameLen = 256;
+            ushort[] NameArray = new ushort[256];
             string Name;
 
             // These values set the CardData structure to an initial state.
@@ -113,7 +113,7 @@ namespace DIO
             else  //  one or more cards found
             {
                 // The returned Status is stored here but not checked before DeviceId is used.
-                Status = AIOWDM.QueryCardInfo(CardNum, out DeviceId, out Addr, out Slot, out Name);   // read card info and place in Variable
+                Status = AIOWDM.QueryCardInfo(CardNum, out DeviceId, out Addr, out NameLen, out Name);   // read card info and place in Variable
                 switch (DeviceId)    // Determine which card is currently installed and act accordingly
                 {
                     case 0x22C0:     // PCI-WDG-CSM
@@ -279,10 +279,10 @@ namespace DIO
         /// written before the high byte, matching the 0x30 access mode set by CtrMode; only the low
         /// 16 bits of val are used.
         /// </summary>
-        void CtrLoad(int c, int val)
+        void CtrLoad(int cntr, int val)
         {
-            AIOWDM.RelOutPortB(CardNum, Offset + (uint)c, (byte)(val & 0xFF));
-            AIOWDM.RelOutPortB(CardNum, Offset + (uint)c, (byte)((val >> 8) & 0xFF));
+            AIOWDM.RelOutPortB(CardNum, Offset + (uint)cntr, (byte)(val & 0xFF));
+            AIOWDM.RelOutPortB(CardNum, Offset + (uint)cntr, (byte)((val >> 8) & 0xFF));
         }
 
         /// <summary>
