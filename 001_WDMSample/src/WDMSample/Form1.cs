@@ -274,20 +274,20 @@ namespace WDMSample
 
         private void btnHandleWDGIRQ_Click(object sender, EventArgs e)
         {
-            uint myResetDuration;
+            uint myIRQAction;
             // The base codes are even (Do Not Restart 0, Soft 2, Mostly Soft 4), so the checkbox
             // only sets the low bit. Soft with the timer disabled sends 3, and Do Not Restart with
             // it disabled sends 1.
             if (radioSoft.Checked)
-                myResetDuration = 2;
+                myIRQAction = 2;
             else if (radioMostlySoft.Checked)
-                myResetDuration = 4;
+                myIRQAction = 4;
             else
-                myResetDuration = 0;
+                myIRQAction = 0;
 
             if (checkBoxDisableWDGTimer.Checked)
-                myResetDuration++;
-            AIOWDM.WDGHandleIRQ(CardNum, myResetDuration);
+                myIRQAction++;
+            AIOWDM.WDGHandleIRQ(CardNum, myIRQAction);
         }
 
         private void btnTestWDGTiming_Click(object sender, EventArgs e)
