@@ -87,17 +87,15 @@ namespace WDMSample
 
         private void Form1_Load(object sender, EventArgs e)
         {
+            // Check to see if the CALDAVEL NT driver is installed
+            // PCiDIO96/72 can be read while they have no driver
+            if (AIOWDM.InPortB(0x61) == 0xAA55)
             {
-                // Check to see if the CALDAVEL NT driver is installed
-                // PCiDIO96/72 can be read while they have no driver
-                if (AIOWDM.InPortB(0x61) == 43605)
-                {
-                    MessageBox.Show("ACCESNT.SYS not detected. Please copy ACCESNT.SYS into [NT]/system32/drivers and re-run this sample.", "Warning");
-                }
-                // The scan runs even after the warning, so the card label and message are still
-                // set.
-                FindCardsWDM();
+                MessageBox.Show("ACCESNT.SYS not detected. Please copy ACCESNT.SYS into [NT]/system32/drivers and re-run this sample.", "Warning");
             }
+            // The scan runs even after the warning, so the card label and message are still
+            // set.
+            FindCardsWDM();
         }
 
         private void FindCardsWDM()                 // Discover any installed cards from the CaldavelNT Driver
